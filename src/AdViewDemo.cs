@@ -1,0 +1,38 @@
+using UnityEngine;
+using com.brirevio.ad;
+using LitJson;
+using UnityEngine.UI;
+
+public class AdViewDemo : MonoBehaviour, SuperADPayCallback
+{
+	private int num = 0;
+
+	// Use this for initialization
+	void Awake()
+	{
+		DontDestroyOnLoad(this.gameObject);
+	}
+
+	public void ADpayResult(string message)
+    {
+		Debug.Log ("payVedioResult");
+
+		JsonData jsonModle1 = JsonMapper.ToObject (message);
+		
+		bool result = (bool)jsonModle1 ["result"];
+		string failReason = string.Empty;
+		if (result == false) {
+			failReason = (string)jsonModle1["failReason"];
+		}
+
+		Debug.Log (string.Empty + result + "  " + failReason);
+
+		if (result) {
+			Debug.Log ("unity Received callback");
+			num+=100;
+		} else {
+			Debug.Log ("purchase fail");
+		}
+		
+	}
+}

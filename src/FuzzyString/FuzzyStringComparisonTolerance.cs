@@ -1,0 +1,10 @@
+namespace FuzzyString
+{
+    public enum FuzzyStringComparisonTolerance
+    {
+        Strong,
+        Normal,
+        Weak,
+        Manual
+    }
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class TextGUISet : MonoBehaviour
+{
+    public enum MyEnum { CurrentMissionMoney, CurrentMissionTime, CurrentMissionHealth, CurrentMissionCurrentTime };
+    public MyEnum nameEnum;
+
+    // Use this for initialization
+    public void OnEnable()
+    {
+        if (MissionScript.currentMission)
+        {
+            if (nameEnum == MyEnum.CurrentMissionMoney)
+            {
+                GetComponent<UnityEngine.UI.Text>().text = MissionScript.currentMission.missionMoney.ToString();
+            }
+            if (nameEnum == MyEnum.CurrentMissionTime)
+            {
+                GetComponent<UnityEngine.UI.Text>().text = MissionScript.currentMission.missionTime.ToString();
+            }
+            if (nameEnum == MyEnum.CurrentMissionHealth)
+            {
+                GetComponent<UnityEngine.UI.Text>().text = MissionScript.currentMission.missionHealth.ToString();
+            }
+            if (nameEnum == MyEnum.CurrentMissionCurrentTime)
+            {
+                GetComponent<UnityEngine.UI.Text>().text = MissionScript.currentMission.currentTime.ToString();
+            }
+        }
+    }
+}

@@ -1,0 +1,100 @@
+using UnityEngine;
+using UnityEngine.UI;
+namespace com.brirevio.ad
+{
+    public class AdSDK : MonoBehaviour
+    {
+        public const string version = "1.5";
+        private static AdSDK instance;
+        public static AdSDK getInstance()
+        {
+            if (!instance)
+            {
+                GameObject Robot = new GameObject("AdSDK");
+                DontDestroyOnLoad(Robot);
+                instance = Robot.AddComponent<AdSDK>();
+            }
+            return instance;
+        }
+        void OnApplicationPause(bool pauseStatus)
+        {
+            if (pauseStatus)
+            {
+                instance.onPause();
+            }
+            else
+            {
+                instance.onResume();
+            }
+        }
+
+        //自定义方法
+        void onPause()
+        {
+            AndroidJavaClass jcPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
+            objectlogo.Call("onPause", activity);
+        }
+        //自定义方法
+        void onResume()
+        {
+            AndroidJavaClass jcPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
+            objectlogo.Call("onResume", activity);
+        }
+
+
+        void OnApplicationQuit()
+        {
+            Debug.Log("onApplicationQuit");
+        }
+
+        void OnDestroy()
+        {
+            Debug.Log("ondestroy");
+            AndroidJavaClass jcPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
+            objectlogo.Call("ondestroy", activity);
+        }
+        public void instl()
+        {
+#if UNITY_ANDROID
+			if (Application.platform == RuntimePlatform.Android) 
+			{
+				using (AndroidJavaClass jcPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+				{
+					using (AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+					{
+						using (AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
+						{
+							objectlogo.Call("instl", activity);
+						}
+					}
+				}
+			}
+#endif
+        }
+        public void video(string callbackObjectName)
+        {
+#if UNITY_ANDROID
+			if (Application.platform == RuntimePlatform.Android) 
+			{
+				using (AndroidJavaClass jcPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+				{
+					using (AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+					{
+						using (AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
+						{
+							objectlogo.Call("videoforUnity", activity,callbackObjectName);
+							Debug.Log("video  start");
+						}
+					}
+				}
+			}
+#endif
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.brirevio.ad
+{
+    public interface SuperADPayCallback
+    {
+        void ADpayResult(string message);
+    }
+}
