@@ -9,7 +9,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using UnityStandardAssets.ImageEffects;
 
 public class CarShopSceneScript : MonoBehaviour {
 

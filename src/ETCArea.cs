@@ -4,7 +4,6 @@
  * corner.
  */
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 [System.Serializable]
