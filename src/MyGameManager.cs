@@ -66,7 +66,8 @@ public class MyGameManager : MonoBehaviour
         }
         else
         {
-            Instantiate(playerTruckPrefabs[GameSaver.LoadPlayer()[2]], startPoint.position, startPoint.rotation);
+            playerCTruck = GameSaver.LoadPlayer()[2];
+            Instantiate(playerTruckPrefabs[playerCTruck], startPoint.position, startPoint.rotation);
         }
         PricepTrailerScript.CreateCargo();
 
