@@ -26,35 +26,38 @@ public static class Host
         return go;
     }
 
-    /// <summary>Runs one command; every command but wait is followed by one frame.</summary>
+    /// <summary>Runs one command; every command but wait is followed by one frame. An unknown command
+    /// or name prints one line and changes nothing.</summary>
     public static void Run(string line)
     {
         string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0) return;
+        bool known = true;
         try
         {
             switch (w[0] + "/" + w.Length)
             {
                 case "tap/2":
                 case "tap/3":
-                    Tap(w[1], w.Length == 3 ? new object[] { int.Parse(w[2]) } : new object[0]);
+                    known = Tap(w[1], w.Length == 3 ? new object[] { int.Parse(w[2]) } : new object[0]);
                     break;
                 case "wait/2":
                     Engine.Wait(Number(w[1]));
                     return;
                 case "drive/3":
                 case "drive/4":
-                    Drive(new Vector3(Number(w[1]), 0, Number(w[2])), w.Length == 4 ? Number(w[3]) : 0);
+                    known = Drive(new Vector3(Number(w[1]), 0, Number(w[2])), w.Length == 4 ? Number(w[3]) : 0);
                     break;
                 case "enter/3":
                 case "leave/3":
-                    Trigger(w[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", w[1], w[2]);
+                    known = Trigger(w[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", w[1], w[2]);
                     break;
                 case "hit/3":
-                    Hit(w[1], w[2]);
+                    known = Hit(w[1], w[2]);
                     break;
                 case "touch/3":
-                    ETCInput.SetAxis(w[1], Number(w[2]));
+                case "touch/4":
+                    ETCInput.SetAxis(string.Join(" ", w, 1, w.Length - 2), Number(w[w.Length - 1]));
                     break;
                 case "press/2":
                     ETCInput.Press(w[1]);
@@ -62,24 +65,30 @@ public static class Host
                 case "app/2":
                     if (w[1] == "quit") Application.Quit();
                     else if (w[1] == "pause" || w[1] == "resume") Engine.Broadcast("OnApplicationPause", w[1] == "pause");
-                    else Console.WriteLine("Unknown command: " + line);
+                    else known = Unknown(line);
                     break;
                 case "show/1":
                     Show();
                     break;
                 default:
-                    Console.WriteLine("Unknown command: " + line);
+                    known = Unknown(line);
                     break;
             }
         }
-        catch (FormatException)
+        catch (Exception e) when (e is FormatException || e is OverflowException)
         {
-            Console.WriteLine("Unknown command: " + line);
+            known = Unknown(line);
         }
-        if (!Engine.HasQuit) Engine.Frame();
+        if (known && !Engine.HasQuit) Engine.Frame();
     }
 
-    static void Tap(string handler, object[] args)
+    static bool Unknown(string line)
+    {
+        Console.WriteLine("Unknown command: " + line);
+        return false;
+    }
+
+    static bool Tap(string handler, object[] args)
     {
         foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
         {
@@ -93,40 +102,44 @@ public static class Host
             {
                 Console.WriteLine("Exception in " + handler + ": " + e.InnerException);
             }
-            return;
+            return true;
         }
         Console.WriteLine("No button for " + handler);
+        return false;
     }
 
-    static void Drive(Vector3 to, float speed)
+    static bool Drive(Vector3 to, float speed)
     {
         GameObject truck = GameObject.FindGameObjectWithTag("Player");
         if (truck == null)
         {
             Console.WriteLine("No truck to drive");
-            return;
+            return false;
         }
         Vector3 way = to - truck.transform.position;
         if (Vector3.Distance(to, truck.transform.position) > 0.01f) truck.transform.rotation = Quaternion.LookRotation(way);
         truck.transform.position = to;
         truck.GetComponent<RCCCarControllerV2>().speed = speed;
+        return true;
     }
 
-    static void Trigger(string message, string triggerName, string objectName)
+    static bool Trigger(string message, string triggerName, string objectName)
     {
         GameObject trigger = Named(triggerName), other = trigger ? Named(objectName) : null;
-        if (other == null) return;
+        if (other == null) return false;
         foreach (Collider c in other.GetComponentsInChildren<Collider>()) Engine.Send(trigger, message, c);
+        return true;
     }
 
-    static void Hit(string objectName, string otherName)
+    static bool Hit(string objectName, string otherName)
     {
         GameObject hit = Named(objectName), other = hit ? Named(otherName) : null;
-        if (other == null) return;
+        if (other == null) return false;
         // As the physics does, the message goes to the object that holds the rigidbody.
         Rigidbody body = hit.transform.GetComponentInParent<Rigidbody>();
         var collision = new Collision { gameObject = other, contacts = new[] { new ContactPoint { thisCollider = hit.GetComponent<Collider>() } } };
         Engine.Send(body ? body.gameObject : hit, "OnCollisionEnter", collision);
+        return true;
     }
 
     static void Show()

@@ -281,7 +281,7 @@ public static class Scenes
         GameObject pausePanel = panel("PausePanel", menuObject);
         panel("PanelPFree", pausePanel);
         GameObject pauseMission = panel("PanelPMission", pausePanel);
-        for (int t = 1; t <= 3; t++) panel("PanelPMType" + t, pausePanel);
+        for (int t = 1; t <= 3; t++) panel("PanelPMType" + t, pauseMission);
         Add<TextGUISet>(Label("PMissionMoney", pauseMission, "").gameObject).nameEnum = TextGUISet.MyEnum.CurrentMissionMoney;
         Add<TextGUISet>(Label("PMissionTime", pauseMission, "").gameObject).nameEnum = TextGUISet.MyEnum.CurrentMissionCurrentTime;
         Add<TextGUISet>(Label("PMissionHealth", pauseMission, "").gameObject).nameEnum = TextGUISet.MyEnum.CurrentMissionHealth;

@@ -16,7 +16,7 @@ namespace UnityEngine
         public AudioClip clip;
         double playingUntil = -1;
 
-        public bool isPlaying { get { return Engine.time < playingUntil; } }
+        public bool isPlaying { get { return Engine.realTime < playingUntil; } }
 
         void Print(AudioClip played)
         {
@@ -25,7 +25,7 @@ namespace UnityEngine
 
         public void Play()
         {
-            playingUntil = clip == null ? -1 : Engine.time + clip.length;
+            playingUntil = clip == null ? -1 : Engine.realTime + clip.length;
             Print(clip);
         }
 

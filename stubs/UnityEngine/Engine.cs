@@ -81,7 +81,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
         internal static bool building;
-        internal static double time;
+        internal static double time, realTime;
         internal static System.Random random = new System.Random(1);
 
         public static string SceneName { get; private set; }
@@ -102,6 +102,11 @@ namespace UnityEngine
         /// <summary>Clears every object, scene, queue and the clock, as a fresh start of the engine.</summary>
         public static void Reset()
         {
+            foreach (GameObject g in objects)
+            {
+                g.destroyed = true;
+                g.components.ForEach(c => c.destroyed = true);
+            }
             objects.Clear();
             pendingStarts.Clear();
             invokes.Clear();
@@ -110,7 +115,7 @@ namespace UnityEngine
             loads.Clear();
             nextFrame.Clear();
             scenes.Clear();
-            time = 0;
+            time = realTime = 0;
             FrameCount = 0;
             Time.timeScale = 1f;
             SceneName = null;
@@ -335,8 +340,10 @@ namespace UnityEngine
             FrameCount++;
             Time.deltaTime = frameTime * Time.timeScale;
             time += Time.deltaTime;
-            foreach (Action a in nextFrame.ToList()) a();
+            realTime += frameTime;
+            List<Action> due = nextFrame.ToList();
             nextFrame.Clear();
+            foreach (Action a in due) a();
             for (bool any = true; any;)
             {
                 any = false;

@@ -149,7 +149,7 @@ namespace UnityEngine
         {
             float d = (float)(radians * 180 / Math.PI) % 360;
             d = d < 0 ? d + 360 : d;
-            return d >= 359.9999f ? 0 : d;
+            return d >= 359.9999f || d == 0 ? 0 : d;
         }
 
         public static Quaternion LookRotation(Vector3 forward)
