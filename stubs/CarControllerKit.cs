@@ -2,8 +2,8 @@
 // controller, cameras and mobile buttons, with only the members the scripts call.
 using UnityEngine;
 
-/// <summary>Stands in for the car's physics: the host sets speed; each frame the HUD, the reverse beep
-/// and the air brakes follow it.</summary>
+/// <summary>Stands in for the car's physics: the host sets speed; each frame the truck settles on the
+/// flat ground, and the HUD, the reverse beep and the air brakes follow the speed.</summary>
 public class RCCCarControllerV2 : MonoBehaviour
 {
     public float speed;
@@ -14,6 +14,8 @@ public class RCCCarControllerV2 : MonoBehaviour
 
     void Update()
     {
+        Vector3 p = transform.position;
+        transform.position = new Vector3(p.x, 0, p.z);
         GameMenu.SetSpeed((int)speed);
         if (speed < 0 != reversing)
         {

@@ -57,7 +57,7 @@ public class LevelTests : GameTest
 
         Play("tap ButtonMainMenu", "wait 1", "tap ButtonContinue", "wait 1");
 
-        Assert.Equal(new Vector3(30, 1, -30).ToString(), Truck().transform.position.ToString());
+        Assert.Equal(new Vector3(30, 0, -30).ToString(), Truck().transform.position.ToString());
         Assert.Equal(90f, Truck().transform.rotation.eulerAngles.y, 1);
     }
 
