@@ -24,7 +24,6 @@ public abstract class GameTest : IDisposable
         MissionScript.currentMission = null;
         MyGameManager.isMissionStart = false;
         MyGameManager.playerCTruck = 0;
-        Engine.Reset();
         Console.SetOut(output);
     }
 
