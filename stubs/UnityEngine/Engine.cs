@@ -153,6 +153,8 @@ namespace UnityEngine
             }
         }
 
+        static bool Enabled(Component c) { return c is Behaviour && ((Behaviour)c).enabled; }
+
         internal static void Wake(Component c)
         {
             if (!c.awoken)
@@ -160,8 +162,7 @@ namespace UnityEngine
                 c.awoken = true;
                 Message(c, "Awake");
             }
-            var b = c as Behaviour;
-            if (b == null || !b.enabled || c.destroyed || !c.gameObject.live) return;
+            if (!Enabled(c) || c.destroyed || !c.gameObject.live) return;
             Message(c, "OnEnable");
             if (!c.started) pendingStarts.Add(c);
         }
@@ -190,7 +191,7 @@ namespace UnityEngine
                     if (was)
                     {
                         routines.RemoveAll(r => r.owner == c);
-                        if (c.awoken && c is Behaviour && ((Behaviour)c).enabled) Message(c, "OnDisable");
+                        if (c.awoken && Enabled(c)) Message(c, "OnDisable");
                     }
                     else if (g.live) Wake(c);
                 }
@@ -288,15 +289,11 @@ namespace UnityEngine
             var go = obj as GameObject;
             List<Component> doomed = go != null ? Tree(go).SelectMany(g => g.components).ToList() : new List<Component> { (Component)obj };
             foreach (Component c in doomed)
-                if (c.awoken && c is Behaviour && ((Behaviour)c).enabled && c.gameObject.live) Message(c, "OnDisable");
+                if (c.awoken && Enabled(c) && c.gameObject.live) Message(c, "OnDisable");
             foreach (Component c in doomed)
                 if (c.awoken) Message(c, "OnDestroy");
             foreach (Component c in doomed) c.destroyed = true;
-            if (go == null)
-            {
-                obj.destroyed = true;
-                ((Component)obj).gameObject.components.Remove((Component)obj);
-            }
+            if (go == null) ((Component)obj).gameObject.components.Remove((Component)obj);
             else
             {
                 if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
@@ -350,7 +347,7 @@ namespace UnityEngine
                 foreach (Component c in pendingStarts.ToList())
                 {
                     if (c.destroyed || c.started) pendingStarts.Remove(c);
-                    if (c.destroyed || c.started || !((Behaviour)c).enabled || !c.gameObject.live) continue;
+                    if (c.destroyed || c.started || !Enabled(c) || !c.gameObject.live) continue;
                     pendingStarts.Remove(c);
                     c.started = any = true;
                     Message(c, "Start");
