@@ -40,6 +40,15 @@ public abstract class GameTest : IDisposable
         Play("wait 1");
     }
 
+    /// <summary>Starts the game and a new game with the first truck. The game leaves isMissionStart
+    /// set across levels; a fresh process starts with it false.</summary>
+    protected void Level()
+    {
+        MyGameManager.isMissionStart = false;
+        StartGame();
+        NewGame();
+    }
+
     /// <summary>Runs commands and returns what the game printed meanwhile.</summary>
     protected string Play(params string[] commands)
     {

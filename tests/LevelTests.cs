@@ -11,10 +11,7 @@ public class LevelTests : GameTest
     /// <summary>A new game with the first truck, then mission 0, made of the given type, taken.</summary>
     MissionScript TakeMission(int type)
     {
-        // The game leaves isMissionStart set across levels; a fresh process starts with it false.
-        MyGameManager.isMissionStart = false;
-        StartGame();
-        NewGame();
+        Level();
         MissionScript mission = Mission(0);
         mission.missionType = type;
         Play("drive 0 0 5", "enter Mission0 Connector", "tap ButtonOk");
@@ -24,8 +21,7 @@ public class LevelTests : GameTest
     [Fact]
     public void ANewGameSpawnsTheTruckAtTheStartWithAThousand()
     {
-        StartGame();
-        NewGame();
+        Level();
         Assert.Equal(Find("StartPoint").transform.position.ToString(), Truck().transform.position.ToString());
         Assert.Equal("1000", Text("Money"));
         Assert.True(Shown("Mission0"));
@@ -48,8 +44,7 @@ public class LevelTests : GameTest
     [Fact]
     public void PausingSavesAndContinueSpawnsTheTruckWhereItWas()
     {
-        StartGame();
-        NewGame();
+        Level();
         Play("drive 30 -30 5", "tap ButtonPause");
         Assert.Equal(new[] { 1000, 0, 0 }, GameSaver.LoadPlayer());
         Assert.Equal(1, GameSaver.LoadContinue());
@@ -64,8 +59,7 @@ public class LevelTests : GameTest
     [Fact]
     public void AMissionShowsItsDetailsAndNoClosesIt()
     {
-        StartGame();
-        NewGame();
+        Level();
         Play("drive 0 0 5", "enter Mission0 Truck0(Clone)");
         Assert.True(Shown("MissionPanel") && Shown("PanelMType1"));
         Assert.Equal("120", Text("MissionMoney"));

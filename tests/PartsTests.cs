@@ -5,13 +5,6 @@ using Xunit;
 
 public class PartsTests : GameTest
 {
-    void Level()
-    {
-        MyGameManager.isMissionStart = false;
-        StartGame();
-        NewGame();
-    }
-
     static int Count(string text, string part) { return text.Split(part).Length - 1; }
 
     [Fact]

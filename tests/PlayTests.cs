@@ -5,13 +5,6 @@ using Xunit;
 
 public class PlayTests : GameTest
 {
-    void Level()
-    {
-        MyGameManager.isMissionStart = false;
-        StartGame();
-        NewGame();
-    }
-
     [Fact]
     public void AHitAboveSpeedThreeChargesSpeedTimesDamageOncePerHalfSecond()
     {
