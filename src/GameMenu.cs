@@ -190,6 +190,8 @@ public class GameMenu : MonoBehaviour
 
 		MissionScript.currentMission.CancelMission ();
 
+		FindObjectOfType<RCCMobileButtons> ().ShowWheel ();
+
 		MyAdmobScript.HideBanner ();
 
 		HidePanel ("PausePanel");

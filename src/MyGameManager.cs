@@ -44,6 +44,7 @@ public class MyGameManager : MonoBehaviour
     {
         playerMoney = 1000;
         playerXp = 0;
+        isMissionStart = false;
         
         foreach (GameObject go in GameObject.FindGameObjectsWithTag("Mission"))
         {

@@ -40,11 +40,9 @@ public abstract class GameTest : IDisposable
         Play("wait 1");
     }
 
-    /// <summary>Starts the game and a new game with the first truck. The game leaves isMissionStart
-    /// set across levels; a fresh process starts with it false.</summary>
+    /// <summary>Starts the game and a new game with the first truck.</summary>
     protected void Level()
     {
-        MyGameManager.isMissionStart = false;
         StartGame();
         NewGame();
     }

@@ -152,6 +152,19 @@ public class LevelTests : GameTest
         Assert.Equal(10.27f, The<RCCCarCamera>().distance);
         Play("tap ButtonFContinue");
         Assert.Equal(1f, Time.timeScale);
+        Assert.True(Shown("SteeringWheel"));
+    }
+
+    [Fact]
+    public void ANewGameAfterLeavingATakenMissionCanTakeOne()
+    {
+        TakeMission(1);
+        Play("tap ButtonPause", "tap ButtonMainMenu", "wait 1");
+        NewGame();
+        Play("drive 0 0 5", "enter Mission0 Connector");
+        Assert.True(Shown("MissionPanel"));
+        Play("tap ButtonOk");
+        Assert.True(MyGameManager.isMissionStart && Shown("Pricep1(Clone)"));
     }
 
     [Fact]
