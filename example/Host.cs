@@ -90,13 +90,13 @@ public static class Host
 
     static bool Tap(string handler, object[] args)
     {
-        foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+        foreach (Button b in UnityEngine.Object.FindObjectsOfType<Button>().Where(b => b.handler == handler))
         {
-            MethodInfo m = b.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.Instance);
-            if (m == null || m.GetParameters().Length != args.Length) continue;
+            MethodInfo m = b.script.GetType().GetMethod(handler, BindingFlags.Public | BindingFlags.Instance);
+            if (m.GetParameters().Length != args.Length) continue;
             try
             {
-                m.Invoke(b, args);
+                m.Invoke(b.script, args);
             }
             catch (TargetInvocationException e)
             {
@@ -142,12 +142,19 @@ public static class Host
         return true;
     }
 
+    /// <summary>False under a CanvasGroup whose alpha is 0, as the HUD while the map is open.</summary>
+    static bool OnScreen(Component c)
+    {
+        CanvasGroup group = c.GetComponentInParent<CanvasGroup>();
+        return group == null || group.alpha > 0;
+    }
+
     static void Show()
     {
         Console.WriteLine("Scene: " + Engine.SceneName);
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name.Contains("Panel")))
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name.Contains("Panel") && OnScreen(t)))
             Console.WriteLine("Panel: " + t.name);
-        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled))
+        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(t => t.enabled && OnScreen(t)))
             Console.WriteLine(text.name + ": " + text.text);
     }
 }

@@ -63,6 +63,22 @@ public static class Scenes
         return t;
     }
 
+    /// <summary>Wires a button on go to the handler on script, as a Button's On Click is wired.</summary>
+    static GameObject Wire(GameObject go, MonoBehaviour script, string handler)
+    {
+        Button button = Add<Button>(go);
+        button.script = script;
+        button.handler = handler;
+        return go;
+    }
+
+    /// <summary>Puts a button for each handler on parent, named after it; returns parent.</summary>
+    static GameObject Buttons(GameObject parent, MonoBehaviour script, params string[] handlers)
+    {
+        foreach (string handler in handlers) Wire(Obj(handler, parent), script, handler);
+        return parent;
+    }
+
     static void Localized(Text text, string eng, string rus, string deu, string cn)
     {
         Localization l = Add<Localization>(text.gameObject);
@@ -107,22 +123,25 @@ public static class Scenes
         menu.mainPanel = Obj("MainPanel", canvas);
         Text newGame = Label("ButtonNewGame", menu.mainPanel, "");
         Localized(newGame, "New Game", "Новая игра", "Neues Spiel", "新游戏");
-        menu.buttonNewGame = newGame.gameObject;
+        menu.buttonNewGame = Wire(newGame.gameObject, menu, "ButtonNewGame");
         Text newGameOnly = Label("ButtonNewGameOnly", menu.mainPanel, "");
         Localized(newGameOnly, "New Game", "Новая игра", "Neues Spiel", "新游戏");
-        menu.buttonNewGameOnly = newGameOnly.gameObject;
+        menu.buttonNewGameOnly = Wire(newGameOnly.gameObject, menu, "ButtonNewGame");
         Text cont = Label("ButtonContinue", menu.mainPanel, "");
         Localized(cont, "Continue", "Продолжить", "Weiter", "继续");
-        menu.buttonContinue = cont.gameObject;
+        menu.buttonContinue = Wire(cont.gameObject, menu, "ButtonContinue");
         Text quit = Label("ButtonX", menu.mainPanel, "");
         Localized(quit, "Quit", "Выход", "Beenden", "退出");
-        menu.buttonX = quit.gameObject;
+        menu.buttonX = Wire(quit.gameObject, menu, "ButtonX");
+        Buttons(menu.mainPanel, menu, "ButtonSettings", "BtnF", "BtnT", "BtnV", "BtnMoreGames");
         menu.settingsPanel = Obj("SettingsPanel", canvas, "Untagged", false);
         menu.languageText = Label("LanguageText", menu.settingsPanel, "");
         menu.controlButtonsText = Label("ControlButtons", menu.settingsPanel, "buttons").gameObject;
         menu.controlButtonsAcceleometerText = Label("ControlAccelerometer", menu.settingsPanel, "accelerometer").gameObject;
         menu.controlButtonsWheelText = Label("ControlWheel", menu.settingsPanel, "wheel").gameObject;
         menu.musicText = Label("MusicText", menu.settingsPanel, "");
+        // Each setting has two arrows, -1 and +1.
+        Buttons(menu.settingsPanel, menu, "ButtonLanguage", "ButtonLanguage", "ButtonControls", "ButtonControls", "ButtonMusic", "ButtonMusic", "ButtonSaveSettings", "ButtonBack");
     }
 
     static readonly string[] truckNames = { "Hauler", "Roadster", "Titan", "Longnose", "Mammoth", "Goliath" };
@@ -141,15 +160,16 @@ public static class Scenes
         CarShopSceneScript shop = Add<CarShopSceneScript>(canvas);
         shop.cameraTransform = camera.transform;
         shop.clickSound = clickSound;
-        shop.btnPlay = Label("ButtonPlay", canvas, "Play").gameObject;
-        shop.btnBuy = Label("ButtonBuy", canvas, "Buy").gameObject;
+        shop.btnPlay = Wire(Label("ButtonPlay", canvas, "Play").gameObject, shop, "ButtonPlay");
+        shop.btnBuy = Wire(Label("ButtonBuy", canvas, "Buy").gameObject, shop, "ButtonBuy");
+        Buttons(canvas, shop, "ButtonLeft", "ButtonRight");
         shop.playerMoneyText = Label("PlayerMoney", canvas, "");
         shop.truckNameText = Label("TruckName", canvas, "");
         shop.truckPriceText = Label("TruckPrice", canvas, "");
         shop.panelBuy = Obj("BoughtPanel", canvas, "Untagged", false);
-        Label("BoughtText", shop.panelBuy, "Bought!");
+        Label("BoughtText", Buttons(shop.panelBuy, shop, "ButtonClose"), "Bought!");
         shop.panelC = Obj("NotEnoughMoneyPanel", canvas, "Untagged", false);
-        Label("NotEnoughText", shop.panelC, "Not enough money");
+        Label("NotEnoughText", Buttons(shop.panelC, shop, "ButtonClose", "ButtonStore"), "Not enough money");
         shop.trucks = new CarShopSceneScript.MyStruct[6];
         for (int i = 0; i < 6; i++)
         {
@@ -272,23 +292,25 @@ public static class Scenes
             menu.panels.Add(p);
             return p;
         };
-        GameObject missionPanel = panel("MissionPanel", menuObject);
+        Buttons(menuObject, menu, "ButtonPause", "ButtonMap");
+        Wire(Obj("ButtonCamera", menuObject), cameras, "ChangeCamera");
+        GameObject missionPanel = Buttons(panel("MissionPanel", menuObject), menu, "ButtonOk", "ButtonC");
         Label("MissionTypeText1", panel("PanelMType1", missionPanel), "Deliver in time");
         Label("MissionTypeText2", panel("PanelMType2", missionPanel), "Fragile cargo");
         Label("MissionTypeText3", panel("PanelMType3", missionPanel), "Fragile cargo in time");
         Add<TextGUISet>(Label("MissionMoney", missionPanel, "").gameObject).nameEnum = TextGUISet.MyEnum.CurrentMissionMoney;
         Add<TextGUISet>(Label("MissionTime", missionPanel, "").gameObject).nameEnum = TextGUISet.MyEnum.CurrentMissionTime;
-        GameObject pausePanel = panel("PausePanel", menuObject);
+        GameObject pausePanel = Buttons(panel("PausePanel", menuObject), menu, "ButtonPResume", "ButtonBase", "ButtonMainMenu");
         panel("PanelPFree", pausePanel);
-        GameObject pauseMission = panel("PanelPMission", pausePanel);
+        GameObject pauseMission = Buttons(panel("PanelPMission", pausePanel), menu, "ButtonPCancel");
         for (int t = 1; t <= 3; t++) panel("PanelPMType" + t, pauseMission);
         Add<TextGUISet>(Label("PMissionMoney", pauseMission, "").gameObject).nameEnum = TextGUISet.MyEnum.CurrentMissionMoney;
         Add<TextGUISet>(Label("PMissionTime", pauseMission, "").gameObject).nameEnum = TextGUISet.MyEnum.CurrentMissionCurrentTime;
         Add<TextGUISet>(Label("PMissionHealth", pauseMission, "").gameObject).nameEnum = TextGUISet.MyEnum.CurrentMissionHealth;
-        menu.textDMoney = Label("DoneMoney", panel("DoneMissionPanel", menuObject), "");
-        menu.textFMoney = Label("FailMoney", panel("FMissionPanel", menuObject), "");
-        panel("CarShopPanel", menuObject);
-        panel("GameOverPanel", menuObject);
+        menu.textDMoney = Label("DoneMoney", Buttons(panel("DoneMissionPanel", menuObject), menu, "ButtonDContinue"), "");
+        menu.textFMoney = Label("FailMoney", Buttons(panel("FMissionPanel", menuObject), menu, "ButtonFContinue"), "");
+        Buttons(panel("CarShopPanel", menuObject), menu, "ButtonCSYes", "ButtonCSNo");
+        Buttons(panel("GameOverPanel", menuObject), menu, "ButtonShop");
         panel("ShopPanel", menuObject);
         menu.missionTimer = Label("Timer", panel("TimerPanel", menuObject), "");
         menu.missionHealth = Label("Health", panel("HealthPanel", menuObject), "");
@@ -304,7 +326,7 @@ public static class Scenes
         Add<ETCArea>(touchArea);
 
         menu.mapCanvas = Obj("MapCanvas", null, "Untagged", false);
-        GameObject mapCamera = Obj("MapCamera", menu.mapCanvas);
+        GameObject mapCamera = Obj("MapCamera", Buttons(menu.mapCanvas, menu, "ButtonMapX"));
         Add<Camera>(mapCamera);
         Add<MapCameraScript>(mapCamera);
 

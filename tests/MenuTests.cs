@@ -37,6 +37,8 @@ public class MenuTests : GameTest
         StartGame();
         Assert.True(Shown("ButtonNewGameOnly"));
         Assert.False(Shown("ButtonNewGame") || Shown("ButtonContinue"));
+        Assert.Contains("No button for ButtonContinue", Play("tap ButtonContinue", "wait 1"));
+        Assert.Equal("MenuScene", Engine.SceneName);
 
         GameSaver.SaveContinue(1);
         StartGame();

@@ -11,8 +11,12 @@ public class PartsTests : GameTest
     public void AdsAlternateAndTheVideoAnswerReachesTheAdsObject()
     {
         Level();
-        Play("drive 0 0 5", "enter Mission0 Connector", "tap ButtonOk", "tap ButtonPause", "tap ButtonPCancel");
-        string printed = Play("tap ButtonFContinue", "drive 0 0 5", "enter Mission0 Connector", "tap ButtonOk", "tap ButtonPause", "tap ButtonPCancel", "tap ButtonFContinue");
+        string printed = "";
+        for (int i = 0; i < 2; i++)
+        {
+            string mission = GameObject.FindGameObjectWithTag("Mission").name;
+            printed += Play("enter " + mission + " Connector", "tap ButtonOk", "tap ButtonPause", "tap ButtonPCancel", "tap ButtonFContinue");
+        }
         Assert.Equal(1, Count(printed, "ADManager.instl"));
         Assert.Equal(1, Count(printed, "ADManager.videoforUnity Ads"));
         Assert.Contains("False  no ad to show", printed);

@@ -43,6 +43,7 @@ public class PlayTests : GameTest
         Assert.True(new[] { "Music", "RCCSoundsPrefab", "Truck0(Clone)" }.All(n => Find(n).GetComponent<AudioSource>().mute));
         Assert.Equal(0.001f, Time.timeScale);
         Assert.Equal(10f, PlayerPrefs.GetFloat("pPositionX"));
+        Assert.Contains("No button for ButtonPCancel", Play("tap ButtonPCancel"));
 
         Play("tap ButtonPResume");
         Assert.False(Shown("PausePanel"));
@@ -62,6 +63,7 @@ public class PlayTests : GameTest
         Level();
         Play("tap ButtonMap", "wait 0.1");
         Assert.Equal(0, The<CanvasGroup>().alpha);
+        Assert.DoesNotContain("Money", Play("show"));
         Assert.True(Shown("MapCamera"));
         Assert.Equal(1035, Find("MapCamera").GetComponent<Camera>().orthographicSize);
         Assert.Equal(new Vector3(990, 50, 990).ToString(), Find("MapCamera").transform.position.ToString());

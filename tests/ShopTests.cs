@@ -59,7 +59,11 @@ public class ShopTests : GameTest
     public void PlaySavesTheChoiceAndOpensTheLevel()
     {
         OpenShop();
-        Play("tap ButtonBuy", "tap ButtonPlay", "wait 1");
+        Assert.Contains("No button for ButtonPlay", Play("tap ButtonRight", "tap ButtonPlay", "wait 1"));
+        Assert.Equal("CarShopScene", Engine.SceneName);
+        Assert.Equal(new[] { 16000, 0, 0 }, GameSaver.LoadPlayer());
+
+        Play("tap ButtonLeft", "tap ButtonBuy", "tap ButtonClose", "tap ButtonPlay", "wait 1");
         Assert.Equal("MainLevel", Engine.SceneName);
         Assert.Equal(new[] { 11000, 0, 0 }, GameSaver.LoadPlayer());
         Assert.Equal(0, GameSaver.LoadContinue());
