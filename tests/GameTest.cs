@@ -22,7 +22,6 @@ public abstract class GameTest : IDisposable
         CultureInfo.CurrentUICulture = new CultureInfo("en-US");
         Localization.cgl = -1;
         MissionScript.currentMission = null;
-        MyGameManager.isMissionStart = false;
         MyGameManager.playerCTruck = 0;
         Console.SetOut(output);
     }
