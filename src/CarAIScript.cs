@@ -86,6 +86,14 @@ public class CarAIScript : MonoBehaviour {
 		}
 	}
 	
+	void OnDisable(){
+		// Switching the car off ends StopAI, so the car is let go here.
+		if(startStopAI){
+			moveSpeed = MyGameManager.myGameManager.carAISpeed;
+			startStopAI = false;
+		}
+	}
+
 	IEnumerator StopAI(){
 		startStopAI = true;
 		float _moveSpeed = moveSpeed;

@@ -158,6 +158,11 @@ public class PlayTests : GameTest
         Play("wait 11");
         Assert.NotEqual(stopped.ToString(), car.transform.position.ToString());
 
+        Play("hit CarAI0(Clone) Truck0(Clone)", "drive 0 -30 5", "wait 1.1", "drive 600 -50 5", "wait 1.1");
+        stopped = car.transform.position;
+        Play("wait 1");
+        Assert.NotEqual(stopped.ToString(), car.transform.position.ToString());
+
         car.transform.rotation = Quaternion.Euler(0, 90, 358);
         car.FixRotation();
         Assert.Equal(358f, car.transform.rotation.eulerAngles.z, 1);
