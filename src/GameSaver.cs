@@ -123,6 +123,8 @@ public class GameSaver : MonoBehaviour {
 			PlayerPrefs.SetInt ("pTruck3Fuel", fuel);
 		if (cTruck == 4)
 			PlayerPrefs.SetInt ("pTruck4Fuel", fuel);
+		if (cTruck == 5)
+			PlayerPrefs.SetInt ("pTruck5Fuel", fuel);
 
 	}
 
@@ -142,6 +144,9 @@ public class GameSaver : MonoBehaviour {
 		}
 		if (playerCTruck == 4) {
 			a = PlayerPrefs.GetInt ("pTruck4Fuel", 2000);
+		}
+		if (playerCTruck == 5) {
+			a = PlayerPrefs.GetInt ("pTruck5Fuel", 1000);
 		}
 		return a;
 	}
@@ -170,6 +175,12 @@ public class GameSaver : MonoBehaviour {
 			"pTruck3",
 			"pTruck4",
 			"pTruck5",
+			"pTruck0Fuel",
+			"pTruck1Fuel",
+			"pTruck2Fuel",
+			"pTruck3Fuel",
+			"pTruck4Fuel",
+			"pTruck5Fuel",
 
 		};
 		foreach (string a in keys) {
