@@ -35,6 +35,9 @@ namespace com.brirevio.ad
             AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
             objectlogo.Call("onPause", activity);
+            objectlogo.Dispose();
+            activity.Dispose();
+            jcPlayer.Dispose();
         }
         //自定义方法
         void onResume()
@@ -43,6 +46,9 @@ namespace com.brirevio.ad
             AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
             objectlogo.Call("onResume", activity);
+            objectlogo.Dispose();
+            activity.Dispose();
+            jcPlayer.Dispose();
         }
 
 
