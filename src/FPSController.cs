@@ -81,6 +81,7 @@ public class FPSController : MonoBehaviour
             s = true;
         }
 
+        move.Normalize();
         if (!FPSC.isGrounded)
         {
             gravity += Physics.gravity * Time.deltaTime / 5;
@@ -90,7 +91,6 @@ public class FPSController : MonoBehaviour
         {
             gravity = Vector3.zero;
         }
-        move.Normalize();
         move = transform.TransformDirection(move);
 
         FPSC.Move(move * Time.deltaTime * moveSpeed);
