@@ -4,30 +4,30 @@ using UnityEngine;
 public class MusicScript : MonoBehaviour
 {
     public List<AudioClip> musicClips;
-    AudioSource aS;
-    int cM;
-    int cm;
+    AudioSource audioSource;
+    int currentClip;
+    int lastClip;
 
     void Start()
     {
-        aS = GetComponent<AudioSource>();
-        aS.volume = 0.1f * GameSaver.LoadSettings()[2];
-        cm = musicClips.Count - 1;
-        cM = Random.Range(0, musicClips.Count);
+        audioSource = GetComponent<AudioSource>();
+        audioSource.volume = 0.1f * GameSaver.LoadSettings()[2];
+        lastClip = musicClips.Count - 1;
+        currentClip = Random.Range(0, musicClips.Count);
         InvokeRepeating("MusicCheck", 1, 2);
     }
 
     void MusicCheck()
     {
-        if (!aS.isPlaying)
+        if (!audioSource.isPlaying)
         {
-            cM++;
-            if (cM > cm)
+            currentClip++;
+            if (currentClip > lastClip)
             {
-                cM = 0;
+                currentClip = 0;
             }
-            aS.clip = musicClips[cM];
-            aS.Play();
+            audioSource.clip = musicClips[currentClip];
+            audioSource.Play();
         }
     }
 }

@@ -13,7 +13,7 @@ public class RCCSounds : MonoBehaviour
 
     public AudioClip airClip;
 
-    static AudioSource aS;
+    static AudioSource audioSource;
 
     public bool startPlayAir = false;
 
@@ -22,18 +22,18 @@ public class RCCSounds : MonoBehaviour
     public void Awake()
     {
         rccSounds = this;
-        aS = GetComponent<AudioSource>();
+        audioSource = GetComponent<AudioSource>();
     }
 
     public static void PlayBeep(bool playBeep)
     {
         if (playBeep)
         {
-            aS.Play();
+            audioSource.Play();
         }
         else
         {
-            aS.Stop();
+            audioSource.Stop();
         }
     }
 
@@ -48,7 +48,7 @@ public class RCCSounds : MonoBehaviour
     public IEnumerator StartPlayAir()
     {
         startPlayAir = true;
-        aS.PlayOneShot(airClip);
+        audioSource.PlayOneShot(airClip);
         yield return new WaitForSeconds(2);
         startPlayAir = false;
     }
