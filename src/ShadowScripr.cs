@@ -2,20 +2,20 @@ using UnityEngine;
 
 public class ShadowScripr : MonoBehaviour
 {
-    Transform pTranfsorm;
-    Transform myTranfsorm;
+    Transform playerTransform;
+    Transform myTransform;
 
     // Use this for initialization
     void Start()
     {
-        myTranfsorm = transform;
-        pTranfsorm = FindObjectOfType<CarScript>().gameObject.transform;
+        myTransform = transform;
+        playerTransform = FindObjectOfType<CarScript>().gameObject.transform;
     }
 
     // Update is called once per frame
     void Update()
     {
-        myTranfsorm.position = pTranfsorm.position;
-        myTranfsorm.rotation = Quaternion.Euler(0, pTranfsorm.rotation.eulerAngles.y, 0);
+        myTransform.position = playerTransform.position;
+        myTransform.rotation = Quaternion.Euler(0, playerTransform.rotation.eulerAngles.y, 0);
     }
 }
