@@ -17,12 +17,12 @@ public class AdViewDemo : MonoBehaviour, SuperADPayCallback
     {
 		Debug.Log ("payVedioResult");
 
-		JsonData jsonModle1 = JsonMapper.ToObject (message);
+		JsonData jsonData = JsonMapper.ToObject (message);
 		
-		bool result = (bool)jsonModle1 ["result"];
+		bool result = (bool)jsonData ["result"];
 		string failReason = string.Empty;
 		if (result == false) {
-			failReason = (string)jsonModle1["failReason"];
+			failReason = (string)jsonData["failReason"];
 		}
 
 		Debug.Log (string.Empty + result + "  " + failReason);

@@ -10,9 +10,9 @@ namespace com.brirevio.ad
         {
             if (!instance)
             {
-                GameObject Robot = new GameObject("AdSDK");
-                DontDestroyOnLoad(Robot);
-                instance = Robot.AddComponent<AdSDK>();
+                GameObject adSdkObject = new GameObject("AdSDK");
+                DontDestroyOnLoad(adSdkObject);
+                instance = adSdkObject.AddComponent<AdSDK>();
             }
             return instance;
         }
@@ -33,9 +33,9 @@ namespace com.brirevio.ad
         {
             AndroidJavaClass jcPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
-            objectlogo.Call("onPause", activity);
-            objectlogo.Dispose();
+            AndroidJavaObject adManager = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
+            adManager.Call("onPause", activity);
+            adManager.Dispose();
             activity.Dispose();
             jcPlayer.Dispose();
         }
@@ -44,9 +44,9 @@ namespace com.brirevio.ad
         {
             AndroidJavaClass jcPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
-            objectlogo.Call("onResume", activity);
-            objectlogo.Dispose();
+            AndroidJavaObject adManager = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
+            adManager.Call("onResume", activity);
+            adManager.Dispose();
             activity.Dispose();
             jcPlayer.Dispose();
         }
@@ -62,8 +62,8 @@ namespace com.brirevio.ad
             Debug.Log("ondestroy");
             AndroidJavaClass jcPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-            AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
-            objectlogo.Call("ondestroy", activity);
+            AndroidJavaObject adManager = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance");
+            adManager.Call("ondestroy", activity);
         }
         public void instl()
         {
@@ -74,9 +74,9 @@ namespace com.brirevio.ad
 				{
 					using (AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 					{
-						using (AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
+						using (AndroidJavaObject adManager = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
 						{
-							objectlogo.Call("instl", activity);
+							adManager.Call("instl", activity);
 						}
 					}
 				}
@@ -92,9 +92,9 @@ namespace com.brirevio.ad
 				{
 					using (AndroidJavaObject activity = jcPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 					{
-						using (AndroidJavaObject objectlogo = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
+						using (AndroidJavaObject adManager = new AndroidJavaClass("com.brirevio.ad.ADManager").CallStatic<AndroidJavaObject>("getInstance"))
 						{
-							objectlogo.Call("videoforUnity", activity,callbackObjectName);
+							adManager.Call("videoforUnity", activity,callbackObjectName);
 							Debug.Log("video  start");
 						}
 					}
