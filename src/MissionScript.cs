@@ -45,11 +45,11 @@ public class MissionScript : MonoBehaviour
         {
             if (missionId != 0)
             {
-                GenerateMisson();
+                GenerateMission();
             }
             else
             {
-                GenerateMisson0();
+                GenerateMission0();
             }
         }
     }
@@ -71,7 +71,7 @@ public class MissionScript : MonoBehaviour
         }
     }
 
-    public void GenerateMisson()
+    public void GenerateMission()
     {
         foreach (GameObject go in marker)
         {
@@ -101,7 +101,7 @@ public class MissionScript : MonoBehaviour
         }
     }
 
-    public void GenerateMisson0()
+    public void GenerateMission0()
     {
         foreach (GameObject go in marker)
         {
@@ -197,7 +197,7 @@ public class MissionScript : MonoBehaviour
         GameMenu.HidePanel("Health1Panel");
         MyGameManager.EnableMissions();
         markerObject.SetActive(true);
-        GenerateMisson();
+        GenerateMission();
         MyGameManager.SaveGame();
         gameObject.SetActive(false);
     }
@@ -224,7 +224,7 @@ public class MissionScript : MonoBehaviour
         GameMenu.HidePanel("HealthPanel");
         GameMenu.HidePanel("Health1Panel");
         markerObject.SetActive(true);
-        GenerateMisson();
+        GenerateMission();
         MyGameManager.EnableMissions();
         MyGameManager.SaveGame();
         gameObject.SetActive(false);
