@@ -112,11 +112,11 @@ public class MissionScript : MonoBehaviour
         markerObject.SetActive(true);
 
         DestinationPointScript[] dps = FindObjectsOfType<DestinationPointScript>();
-        foreach (DestinationPointScript go in dps)
+        foreach (DestinationPointScript dp in dps)
         {
-            if (go.dPointId == 0)
+            if (dp.dPointId == 0)
             {
-                currentDestinationPoint = go;
+                currentDestinationPoint = dp;
             }
         }
         float dist = Vector3.Distance(currentDestinationPoint.gameObject.transform.position, gameObject.transform.position);
@@ -298,15 +298,15 @@ public class MissionScript : MonoBehaviour
         int dId = a[6];
         Debug.Log(dId);
         DestinationPointScript[] dps = FindObjectsOfType<DestinationPointScript>();
-        foreach (DestinationPointScript go in dps)
+        foreach (DestinationPointScript dp in dps)
         {
-            if (go.dPointId == dId)
+            if (dp.dPointId == dId)
             {
-                currentDestinationPoint = go;
+                currentDestinationPoint = dp;
             }
             else
             {
-                go.HidePoint();
+                dp.HidePoint();
             }
         }
         currentDestinationPoint.ShowPoint();

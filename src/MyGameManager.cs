@@ -73,9 +73,9 @@ public class MyGameManager : MonoBehaviour
         PricepTrailerScript.CreateCargo();
 
         MissionScript[] mss = FindObjectsOfType<MissionScript>();
-        foreach (MissionScript go in mss)
+        foreach (MissionScript ms in mss)
         {
-            go.MyStart();
+            ms.MyStart();
         }
 
         DisableMissions();
