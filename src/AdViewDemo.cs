@@ -25,7 +25,7 @@ public class AdViewDemo : MonoBehaviour, SuperADPayCallback
 			failReason = (string)jsonData["failReason"];
 		}
 
-		Debug.Log (string.Empty + result + "  " + failReason);
+		Debug.Log (result + "  " + failReason);
 
 		if (result) {
 			Debug.Log ("unity Received callback");

@@ -32,11 +32,9 @@ public class CarSpawnerScript : MonoBehaviour {
 		
 		if(activeAI){
 			
-			string _name = gameObject.name;
 			// The name must hold an integer after its first nine characters, otherwise int.Parse
 			// throws.
-			_name = _name.Remove(0,9);
-			int cWP = int.Parse(_name);
+			int cWP = int.Parse(gameObject.name.Remove(0,9));
 			
 			// rondomly choose one of the carAI gameobject types available
 			carAI = MyGameManager.myGameManager.carAIPrefabs[Random.Range(0, MyGameManager.myGameManager.carAIPrefabs.Count)];

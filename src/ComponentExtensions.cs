@@ -6,8 +6,7 @@ using UnityEngine;
 
 public static class ComponentExtensions {
     public static RectTransform rectTransform(this Component cp){
-        var o = cp.transform as RectTransform;
-        return o; // as long as we check for null afterwards we can return null
+        return cp.transform as RectTransform; // as long as we check for null afterwards we can return null
     }
 
 

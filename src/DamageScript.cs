@@ -53,7 +53,7 @@ public class DamageScript : MonoBehaviour
     {
         startPlayerDamage = true;
         // Example: speed 40 and damagePerKM 2.5 deduct 100.
-        MyGameManager.AddMoney(-(int)((float)speed * MyGameManager.myGameManager.damagePerKM));
+        MyGameManager.AddMoney(-(int)(speed * MyGameManager.myGameManager.damagePerKM));
         yield return new WaitForSeconds(0.5f);
         startPlayerDamage = false;
     
@@ -62,8 +62,8 @@ public class DamageScript : MonoBehaviour
     IEnumerator StartTrailerDamage()
     {
         startTrailerDamage = true;
-        MyGameManager.AddMoney(-(int)((float)speed * MyGameManager.myGameManager.damagePerKM));
-        MissionScript.currentMission.AddDamage((int)((float)speed * MyGameManager.myGameManager.damageTrailerPerKM));
+        MyGameManager.AddMoney(-(int)(speed * MyGameManager.myGameManager.damagePerKM));
+        MissionScript.currentMission.AddDamage((int)(speed * MyGameManager.myGameManager.damageTrailerPerKM));
         yield return new WaitForSeconds(0.5f);
         startTrailerDamage = false;
 

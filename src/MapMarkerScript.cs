@@ -25,7 +25,7 @@ public class MapMarkerScript : MonoBehaviour {
 
 		x = x / gameObject.transform.localScale.x;
 
-		go.gameObject.transform.localScale = new Vector3 (x, x, x);
+		go.transform.localScale = new Vector3 (x, x, x);
 
 		fixedMap = true;
 

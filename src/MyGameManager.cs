@@ -173,8 +173,7 @@ public class MyGameManager : MonoBehaviour
 
     public void LoadSettings(int[] a)
     {
-        int lId = a[0];
-        Localization.cgl = lId;
+        Localization.cgl = a[0];
     }
 
     public static void CheckGameOver()
