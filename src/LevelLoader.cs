@@ -6,7 +6,7 @@ public class LevelLoader : MonoBehaviour {
 
 	public GameObject loadingPanel;
 	public Slider LoadingBar;
-	string s;
+	string levelName;
 
 	private static LevelLoader levelLoader;
 
@@ -18,29 +18,29 @@ public class LevelLoader : MonoBehaviour {
 
 	public static void LoadLevel (string levelName) {
 
-		levelLoader.s = levelName;
+		levelLoader.levelName = levelName;
 
 		levelLoader.StartCoroutine ("LevelCoroutine");
 
 	}
 
-	//Synhronous
+	//Synchronous
 
 	void LevelLoad (){
 
 		loadingPanel.SetActive (true);
 		LoadingBar.gameObject.SetActive (false);
 
-		Application.LoadLevel (s);
+		Application.LoadLevel (levelName);
 	}
 
-	//Asynhronous 
+	//Asynchronous 
 
 	IEnumerator LevelCoroutine (){
 
 		loadingPanel.SetActive(true);
 
-		AsyncOperation async = Application.LoadLevelAsync(s);
+		AsyncOperation async = Application.LoadLevelAsync(levelName);
 
 		while (!async.isDone) {
 			LoadingBar.value = async.progress/0.9f;
