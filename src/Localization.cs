@@ -4,22 +4,22 @@ using UnityEngine.UI;
 public class Localization : MonoBehaviour {
 
 	public string eng, rus, deu, cn;
-	public static int cgl=-1;
+	public static int cLanguage=-1;
 
 	public void OnEnable(){
-		if (cgl == -1) {
-			cgl = GameSaver.LoadSettings()[0];
+		if (cLanguage == -1) {
+			cLanguage = GameSaver.LoadSettings()[0];
 		}
-			if (cgl == 0) {
+			if (cLanguage == 0) {
 				gameObject.GetComponent<Text> ().text = eng;
 			}
-			if (cgl == 1) {
+			if (cLanguage == 1) {
 				gameObject.GetComponent<Text> ().text = rus;
 			}
-			if (cgl == 2) {
+			if (cLanguage == 2) {
 				gameObject.GetComponent<Text> ().text = deu;
 			}
-			if (cgl == 3) {
+			if (cLanguage == 3) {
 				gameObject.GetComponent<Text> ().text = cn;
 			}
 		Destroy (this);

@@ -76,7 +76,7 @@ public class MenuSceneScript : MonoBehaviour {
 		cControls = a[1];
 		cMusic = a[2];
 		GameObject.Find ("music").GetComponent<AudioSource> ().volume = 0.1f * cMusic;
-		Localization.cgl = cLanguage;
+		Localization.cLanguage = cLanguage;
 	}
 
 	public void SetSettings(){
@@ -157,7 +157,7 @@ public class MenuSceneScript : MonoBehaviour {
 
 		GameSaver.SaveSettings (cLanguage, cControls, cMusic);
 		GameObject.Find ("music").GetComponent<AudioSource> ().volume = 0.1f * cMusic;
-	    Localization.cgl = cLanguage;	
+	    Localization.cLanguage = cLanguage;	
 
 		LevelLoader.LoadLevel ("MenuScene");
 

@@ -173,7 +173,7 @@ public class MyGameManager : MonoBehaviour
 
     public void LoadSettings(int[] a)
     {
-        Localization.cgl = a[0];
+        Localization.cLanguage = a[0];
     }
 
     public static void CheckGameOver()

@@ -36,7 +36,7 @@ public class StartSceneScript : MonoBehaviour
                     break;
             }
         }
-        Localization.cgl = cL;
+        Localization.cLanguage = cL;
         PlayerPrefs.SetInt("cLanguage", cL);
         LevelLoader.LoadLevel("MenuScene");
     }

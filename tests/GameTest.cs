@@ -20,7 +20,7 @@ public abstract class GameTest : IDisposable
     {
         Environment.SetEnvironmentVariable("PLAYERPREFS", prefs);
         CultureInfo.CurrentUICulture = new CultureInfo("en-US");
-        Localization.cgl = -1;
+        Localization.cLanguage = -1;
         MissionScript.currentMission = null;
         MyGameManager.playerCTruck = 0;
         Console.SetOut(output);
