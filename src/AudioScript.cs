@@ -9,9 +9,9 @@ public class AudioScript : MonoBehaviour
 {
     public static void MuteAudio(bool mute)
     {
-        GameObject carAI = FindObjectOfType<RCCCarControllerV2>().gameObject;
+        GameObject truck = FindObjectOfType<RCCCarControllerV2>().gameObject;
         GameObject[] cars = GameObject.FindGameObjectsWithTag("CarAI");
-        AudioSource[] audioSources = carAI.GetComponentsInChildren<AudioSource>();
+        AudioSource[] audioSources = truck.GetComponentsInChildren<AudioSource>();
 
         foreach (AudioSource audioSource in audioSources)
         {
