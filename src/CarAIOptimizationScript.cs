@@ -7,7 +7,7 @@ using UnityEngine;
 public class CarAIOptimizationScript : MonoBehaviour {
 
 	Transform myTransform;
-	Transform playerTransform;
+	Transform cameraTransform;
 	GameObject carAI;
 	float carAISpawnDistance;
 	bool activeAI = true;
@@ -15,7 +15,7 @@ public class CarAIOptimizationScript : MonoBehaviour {
 	void Start () {
 		carAISpawnDistance = MyGameManager.myGameManager.carAISpawnDistance;
 		myTransform = transform;
-		playerTransform = Camera.main.transform;
+		cameraTransform = Camera.main.transform;
 		carAI = transform.parent.gameObject;
 		
 		InvokeRepeating("CheckAI", 1f, 1f);
@@ -24,7 +24,7 @@ public class CarAIOptimizationScript : MonoBehaviour {
 	public void CheckAI(){
 		bool stateAI;
 		
-		if( Vector3.Distance(playerTransform.position, myTransform.position) > carAISpawnDistance ){
+		if( Vector3.Distance(cameraTransform.position, myTransform.position) > carAISpawnDistance ){
 			stateAI = false;}
 		else{
 			stateAI = true;}

@@ -8,7 +8,7 @@ using UnityEngine;
 public class CarSpawnerScript : MonoBehaviour {
 
 	Transform myTransform;
-	Transform playerTransform;
+	Transform cameraTransform;
 	GameObject carAI;
 	float carAISpawnDistance;
 	bool activeAI = true;
@@ -18,14 +18,14 @@ public class CarSpawnerScript : MonoBehaviour {
 		carAISpawnDistance = MyGameManager.myGameManager.carAISpawnDistance;
 		
 		myTransform = transform;
-		playerTransform = Camera.main.transform;
+		cameraTransform = Camera.main.transform;
 		
 		InvokeRepeating("CheckAI", 1f, 1f);
 	}
 	
 	public void CheckAI(){
 		
-		if(Vector3.Distance(playerTransform.position, myTransform.position) < carAISpawnDistance ){
+		if(Vector3.Distance(cameraTransform.position, myTransform.position) < carAISpawnDistance ){
 			activeAI = true;}
 		else{
 			activeAI = false;}
