@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 public class TextGUISet : MonoBehaviour
 {
@@ -12,19 +13,19 @@ public class TextGUISet : MonoBehaviour
         {
             if (nameEnum == MyEnum.CurrentMissionMoney)
             {
-                GetComponent<UnityEngine.UI.Text>().text = MissionScript.currentMission.missionMoney.ToString();
+                GetComponent<Text>().text = MissionScript.currentMission.missionMoney.ToString();
             }
             if (nameEnum == MyEnum.CurrentMissionTime)
             {
-                GetComponent<UnityEngine.UI.Text>().text = MissionScript.currentMission.missionTime.ToString();
+                GetComponent<Text>().text = MissionScript.currentMission.missionTime.ToString();
             }
             if (nameEnum == MyEnum.CurrentMissionHealth)
             {
-                GetComponent<UnityEngine.UI.Text>().text = MissionScript.currentMission.missionHealth.ToString();
+                GetComponent<Text>().text = MissionScript.currentMission.missionHealth.ToString();
             }
             if (nameEnum == MyEnum.CurrentMissionCurrentTime)
             {
-                GetComponent<UnityEngine.UI.Text>().text = MissionScript.currentMission.currentTime.ToString();
+                GetComponent<Text>().text = MissionScript.currentMission.currentTime.ToString();
             }
         }
     }
