@@ -36,7 +36,7 @@ public class CarSpawnerScript : MonoBehaviour {
 			// throws.
 			int cWP = int.Parse(gameObject.name.Remove(0,9));
 			
-			// rondomly choose one of the carAI gameobject types available
+			// randomly choose one of the carAI gameobject types available
 			carAI = MyGameManager.myGameManager.carAIPrefabs[Random.Range(0, MyGameManager.myGameManager.carAIPrefabs.Count)];
 
 			carAI.GetComponent<CarAIScript>().cWP = cWP;
