@@ -10,7 +10,7 @@ public static class ComponentExtensions {
     }
 
 
-    // gives us the new value of 'value' in the range between 'to1' and 'to2'
+    // gives us the new value of 'value' in the range between 'from2' and 'to2'
 	public static float Remap(this float value, float from1, float to1, float from2, float to2){
 		// Example: Remap(5, 0, 10, 0, 100) gives 50.
 		return (value - from1) / (to1 - from1) * (to2 - from2) + from2;
